@@ -1,0 +1,11 @@
+using DataAccess.Repository;
+using Domain.interfaces;
+
+namespace DataAccess.Context
+{
+    public class Repositorio : IRepositorio
+    {
+        public EmpresaRepository Empresas { get; } = new EmpresaRepository();
+        public ParametroDeSistemaRepository ParametrosDeSistema { get; } = new ParametroDeSistemaRepository();
+    }
+}

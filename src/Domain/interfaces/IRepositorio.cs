@@ -1,0 +1,13 @@
+using DataAccess.Repository;
+
+namespace Domain.interfaces
+{
+    /// <summary>
+    /// The sub-repositories that readers and business objects reach through one object.
+    /// </summary>
+    public interface IRepositorio
+    {
+        EmpresaRepository Empresas { get; }
+        ParametroDeSistemaRepository ParametrosDeSistema { get; }
+    }
+}

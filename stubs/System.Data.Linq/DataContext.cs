@@ -1,0 +1,98 @@
+// Stand-in for LINQ to SQL's DataContext (System.Data.Linq), which talks only to SQL Server. It keeps
+// the members the back end calls and hands every query and write on to linq2db (MariaDB).
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using LinqToDB;
+using LinqToDB.Data;
+using LinqToDB.Interceptors;
+using LinqToDB.Mapping;
+
+namespace System.Data.Linq
+{
+    public class DataContext
+    {
+        private static readonly MethodInfo escreve = typeof(DataContext).GetMethod(nameof(Escreve), BindingFlags.NonPublic | BindingFlags.Instance);
+
+        private readonly List<object> inclusoes = new List<object>();
+        private readonly List<object> exclusoes = new List<object>();
+        private readonly HashSet<object> alterados = new HashSet<object>(ReferenceEqualityComparer.Instance);
+
+        public DataConnection Connection { get; }
+
+        public DataContext(string connectionString, MappingSchema mappingSchema)
+        {
+            Connection = new DataConnection(new DataOptions()
+                .UseConnectionString("MariaDB.10.MySql.Data", connectionString)
+                .UseMappingSchema(mappingSchema)
+                .UseInterceptor(new Rastreador(this)));
+        }
+
+        public Table<T> GetTable<T>() where T : class => new Table<T>(this, Connection.GetTable<T>());
+
+        internal void Inclui(object entidade) => inclusoes.Add(entidade);
+
+        internal void Exclui(object entidade) => exclusoes.Add(entidade);
+
+        /// <summary>
+        /// Writes in one transaction the queued inserts, the changes made to entities read through
+        /// this context, and the queued deletes; then refreshes the written rows' TimeStamp.
+        /// </summary>
+        public void SubmitChanges()
+        {
+            var alteracoes = alterados.Where(e => !inclusoes.Contains(e) && !exclusoes.Contains(e)).ToList();
+            using (var transacao = Connection.BeginTransaction())
+            {
+                foreach (var entidade in inclusoes) escreve.MakeGenericMethod(entidade.GetType()).Invoke(this, new[] { entidade, 'I' });
+                foreach (var entidade in alteracoes) escreve.MakeGenericMethod(entidade.GetType()).Invoke(this, new[] { entidade, 'U' });
+                foreach (var entidade in exclusoes) escreve.MakeGenericMethod(entidade.GetType()).Invoke(this, new[] { entidade, 'D' });
+                transacao.Commit();
+            }
+            foreach (var entidade in inclusoes.Concat(alteracoes)) AtualizaVersao(entidade);
+            inclusoes.ForEach(Rastreia);
+            inclusoes.Clear();
+            exclusoes.Clear();
+            alterados.Clear();
+        }
+
+        private void Escreve<T>(T entidade, char operacao)
+        {
+            if (operacao == 'I') Connection.Insert(entidade);
+            else if (operacao == 'U') Connection.Update(entidade);
+            else Connection.Delete(entidade);
+        }
+
+        /// <summary>Reads back the row-version column that the database set, as LINQ to SQL does.</summary>
+        private void AtualizaVersao(object entidade)
+        {
+            var descritor = Connection.MappingSchema.GetEntityDescriptor(entidade.GetType());
+            var versao = descritor.Columns.FirstOrDefault(c => c.MemberName == "TimeStamp");
+            var chave = descritor.Columns.FirstOrDefault(c => c.IsPrimaryKey);
+            if (versao == null || chave == null) return;
+            var valor = Connection.Execute<byte[]>(
+                $"SELECT `{versao.ColumnName}` FROM `{descritor.Name.Name}` WHERE `{chave.ColumnName}` = @chave",
+                new DataParameter("chave", chave.MemberAccessor.GetValue(entidade)));
+            versao.MemberAccessor.SetValue(entidade, valor);
+        }
+
+        private void Rastreia(object entidade)
+        {
+            if (entidade is INotifyPropertyChanged notificador)
+                notificador.PropertyChanged += (origem, _) => alterados.Add(origem);
+        }
+
+        private sealed class Rastreador : EntityServiceInterceptor
+        {
+            private readonly DataContext contexto;
+
+            public Rastreador(DataContext contexto) => this.contexto = contexto;
+
+            public override object EntityCreated(EntityCreatedEventData eventData, object entity)
+            {
+                contexto.Rastreia(entity);
+                return entity;
+            }
+        }
+    }
+}
