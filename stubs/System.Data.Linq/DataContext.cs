@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using LinqToDB;
 using LinqToDB.Data;
 using LinqToDB.Interceptors;
@@ -13,7 +14,7 @@ namespace System.Data.Linq
 {
     public class DataContext
     {
-        private static readonly MethodInfo escreve = typeof(DataContext).GetMethod(nameof(Escreve), BindingFlags.NonPublic | BindingFlags.Instance);
+        private static readonly MethodInfo escreve = typeof(DataContext).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance).Single(m => m.Name == nameof(Escreve) && m.IsGenericMethod);
 
         private readonly List<object> inclusoes = new List<object>();
         private readonly List<object> exclusoes = new List<object>();
@@ -44,9 +45,9 @@ namespace System.Data.Linq
             var alteracoes = alterados.Where(e => !inclusoes.Contains(e) && !exclusoes.Contains(e)).ToList();
             using (var transacao = Connection.BeginTransaction())
             {
-                foreach (var entidade in inclusoes) escreve.MakeGenericMethod(entidade.GetType()).Invoke(this, new[] { entidade, 'I' });
-                foreach (var entidade in alteracoes) escreve.MakeGenericMethod(entidade.GetType()).Invoke(this, new[] { entidade, 'U' });
-                foreach (var entidade in exclusoes) escreve.MakeGenericMethod(entidade.GetType()).Invoke(this, new[] { entidade, 'D' });
+                foreach (var entidade in inclusoes) Escreve(entidade, 'I');
+                foreach (var entidade in alteracoes) Escreve(entidade, 'U');
+                foreach (var entidade in exclusoes) Escreve(entidade, 'D');
                 transacao.Commit();
             }
             foreach (var entidade in inclusoes.Concat(alteracoes)) AtualizaVersao(entidade);
@@ -54,6 +55,13 @@ namespace System.Data.Linq
             inclusoes.Clear();
             exclusoes.Clear();
             alterados.Clear();
+        }
+
+        /// <summary>linq2db maps by the static type, so each write is made with the entity's own type.</summary>
+        private void Escreve(object entidade, char operacao)
+        {
+            try { escreve.MakeGenericMethod(entidade.GetType()).Invoke(this, new[] { entidade, operacao }); }
+            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
         }
 
         private void Escreve<T>(T entidade, char operacao)
