@@ -67,3 +67,94 @@ CREATE TABLE RequisicaoDeCompra (
   IdEmpresa INT NOT NULL,
   NomeDoSolicitante VARCHAR(100) NULL
 );
+
+-- Registers and finance
+CREATE TABLE UnidadeDaFederacao (
+  Id INT NOT NULL PRIMARY KEY,
+  Sigla VARCHAR(2) NOT NULL
+);
+
+CREATE TABLE Municipio (
+  Id INT NOT NULL PRIMARY KEY,
+  Nome VARCHAR(100) NOT NULL,
+  CodigoIBGE VARCHAR(7) NULL,
+  IdEstado INT NOT NULL
+);
+
+CREATE TABLE Contabilista (
+  Id INT NOT NULL PRIMARY KEY,
+  Nome VARCHAR(100) NOT NULL,
+  Ativo BOOLEAN NOT NULL,
+  Cpf VARCHAR(14) NULL,
+  Cnpj VARCHAR(18) NULL,
+  Crc VARCHAR(20) NULL,
+  Logradouro VARCHAR(100) NULL,
+  NumeroDoImovel VARCHAR(10) NULL,
+  ComplementoDoEndereco VARCHAR(60) NULL,
+  Bairro VARCHAR(60) NULL,
+  Cep VARCHAR(9) NULL,
+  IdMunicipio INT NOT NULL,
+  Telefone VARCHAR(20) NULL,
+  Fax VARCHAR(20) NULL,
+  Email VARCHAR(100) NULL,
+  TimeStamp TIMESTAMP(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6) ON UPDATE CURRENT_TIMESTAMP(6)
+);
+
+CREATE TABLE EnderecoDeEmpresa (
+  Id INT NOT NULL PRIMARY KEY,
+  IdEmpresa INT NOT NULL,
+  Logradouro VARCHAR(100) NULL,
+  Numero VARCHAR(10) NULL,
+  Complemento VARCHAR(60) NULL,
+  Bairro VARCHAR(60) NULL,
+  Cep VARCHAR(9) NULL,
+  IdMunicipio INT NOT NULL,
+  TimeStamp TIMESTAMP(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6) ON UPDATE CURRENT_TIMESTAMP(6)
+);
+
+CREATE TABLE ExportacaoEFD (
+  Id INT NOT NULL PRIMARY KEY,
+  IdEmpresa INT NOT NULL,
+  DataInicial DATETIME NOT NULL,
+  DataFinal DATETIME NOT NULL,
+  NomeDoArquivo VARCHAR(255) NULL
+);
+
+CREATE TABLE ContaAPagar (
+  Id INT NOT NULL PRIMARY KEY,
+  IdFornecedor INT NOT NULL,
+  NumeroDocumento VARCHAR(30) NULL,
+  NumeroParcela INT NOT NULL,
+  DataVencimento DATETIME NOT NULL,
+  Valor DECIMAL(18,2) NOT NULL
+);
+
+CREATE TABLE PagamentoDeTitulo (
+  Id INT NOT NULL PRIMARY KEY,
+  IdContaAPagar INT NOT NULL,
+  DataPagamento DATETIME NOT NULL,
+  ValorPago DECIMAL(18,2) NOT NULL,
+  IdContaCorrente INT NOT NULL,
+  IdMovimentacaoFinanceira INT NOT NULL
+);
+
+CREATE TABLE ContratoDeServicos (
+  Id INT NOT NULL PRIMARY KEY,
+  IdFornecedor INT NOT NULL,
+  Descricao VARCHAR(255) NULL,
+  DataDoContrato DATETIME NOT NULL
+);
+
+CREATE TABLE ItemDeContratoDeServicos (
+  Id INT NOT NULL PRIMARY KEY,
+  IdContrato INT NOT NULL,
+  Descricao VARCHAR(255) NULL,
+  Valor DECIMAL(18,2) NOT NULL
+);
+
+CREATE TABLE ParcelaDeContratoDeServicos (
+  Id INT NOT NULL PRIMARY KEY,
+  IdItem INT NOT NULL,
+  DataDeVencimento DATETIME NOT NULL,
+  Valor DECIMAL(18,2) NOT NULL
+);

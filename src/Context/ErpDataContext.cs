@@ -1,5 +1,6 @@
 using System;
 using System.Data.Linq;
+using Domain.entity;
 using LinqToDB.Mapping;
 
 namespace DataAccess.Context
@@ -23,6 +24,8 @@ namespace DataAccess.Context
         }
 
         public IdProvider IdProvider { get; }
+
+        public Table<ContaAPagar> ContasAPagar => GetTable<ContaAPagar>();
 
         /// <summary>
         /// TimeStamp columns are the database's row version, read as a DateTime and kept as bytes.

@@ -1,7 +1,5 @@
 using DataTransfer.DTO;
-using Domain.Cobranca;
 using Domain.entity;
-using Domain.Estoque;
 using System.Collections.Generic;
 using System.Linq;
 

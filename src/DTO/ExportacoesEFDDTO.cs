@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace DataTransfer.DTO
+{
+    public class ExportacoesEFDDTO : RelatorioDTO
+    {
+        public List<ExportacaoEFDDTO> Itens { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using DataAccess.Context;
+
+namespace Domain.interfaces
+{
+    public interface ICustoAAtivarReader
+    {
+        ErpDataContext Db { get; }
+    }
+}
