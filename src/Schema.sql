@@ -67,3 +67,32 @@ CREATE TABLE RequisicaoDeCompra (
   IdEmpresa INT NOT NULL,
   NomeDoSolicitante VARCHAR(100) NULL
 );
+
+-- Feed (Rações)
+CREATE TABLE PlanoDiarioDeProducaoDeRacoes (
+  Id INT NOT NULL PRIMARY KEY,
+  Data DATE NOT NULL,
+  IdWorkflow INT NOT NULL
+);
+
+CREATE TABLE PedidoDeRacao (
+  Id INT NOT NULL PRIMARY KEY,
+  IdPlano INT NOT NULL,
+  IdFormula INT NOT NULL,
+  Quantidade DECIMAL(18,4) NOT NULL
+);
+
+CREATE TABLE IngredienteDaFormulaDeRacao (
+  Id INT NOT NULL PRIMARY KEY,
+  IdFormula INT NOT NULL,
+  IdIngrediente INT NOT NULL,
+  Grupo VARCHAR(20) NOT NULL,
+  Percentual DECIMAL(18,4) NOT NULL
+);
+
+CREATE TABLE LoteDeEstoque (
+  Id INT NOT NULL PRIMARY KEY,
+  IdItemDeEstoque INT NOT NULL,
+  Numero VARCHAR(30) NOT NULL,
+  DataDeValidade DATE NOT NULL
+);

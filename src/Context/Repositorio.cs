@@ -7,5 +7,7 @@ namespace DataAccess.Context
     {
         public EmpresaRepository Empresas { get; } = new EmpresaRepository();
         public ParametroDeSistemaRepository ParametrosDeSistema { get; } = new ParametroDeSistemaRepository();
+        public PlanoDiarioDeProducaoDeRacoesRepository PlanosDiariosDeProducaoDeRacoes { get; } = new PlanoDiarioDeProducaoDeRacoesRepository();
+        public LoteDeEstoqueRepository LotesDeEstoque { get; } = new LoteDeEstoqueRepository();
     }
 }

@@ -9,5 +9,7 @@ namespace Domain.interfaces
     {
         EmpresaRepository Empresas { get; }
         ParametroDeSistemaRepository ParametrosDeSistema { get; }
+        PlanoDiarioDeProducaoDeRacoesRepository PlanosDiariosDeProducaoDeRacoes { get; }
+        LoteDeEstoqueRepository LotesDeEstoque { get; }
     }
 }
