@@ -67,3 +67,59 @@ CREATE TABLE RequisicaoDeCompra (
   IdEmpresa INT NOT NULL,
   NomeDoSolicitante VARCHAR(100) NULL
 );
+
+-- Purchase requisitions
+ALTER TABLE RequisicaoDeCompra
+  ADD COLUMN IdUsuario INT NOT NULL DEFAULT 0,
+  ADD COLUMN IsCompraEncerradaManualmente BOOLEAN NOT NULL DEFAULT FALSE;
+
+CREATE TABLE ItemDeRequisicaoDeCompra (
+  Id INT NOT NULL PRIMARY KEY,
+  IdRequisicaoDeCompra INT NOT NULL,
+  Quantidade DECIMAL(18,4) NOT NULL,
+  QuantidadeAprovada DECIMAL(18,4) NOT NULL DEFAULT 0,
+  QuantidadeRecebida DECIMAL(18,4) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE OrdemDeCompra (
+  Id INT NOT NULL PRIMARY KEY,
+  IdRequisicaoDeCompra INT NOT NULL,
+  DataDeElaboracao DATETIME NOT NULL
+);
+
+CREATE TABLE EntregaDeCompra (
+  Id INT NOT NULL PRIMARY KEY,
+  IdOrdemDeCompra INT NOT NULL,
+  DataDeEntrega DATETIME NOT NULL
+);
+
+CREATE TABLE ItemDeImobilizadoVinculado (
+  Id INT NOT NULL PRIMARY KEY,
+  IdRequisicaoDeCompra INT NOT NULL,
+  Descricao VARCHAR(200) NOT NULL
+);
+
+CREATE TABLE Usuario (
+  Id INT NOT NULL PRIMARY KEY,
+  Nome VARCHAR(100) NOT NULL
+);
+
+CREATE TABLE TransacaoRealizada (
+  Id INT NOT NULL PRIMARY KEY,
+  Tela VARCHAR(100) NOT NULL,
+  Transacao VARCHAR(50) NOT NULL,
+  IdOrigem INT NULL,
+  DataEHora DATETIME NOT NULL,
+  NomeDoUsuario VARCHAR(100) NULL
+);
+
+CREATE VIEW UltimaOrdemDeCompraPorRequisicao AS
+  SELECT IdRequisicaoDeCompra, MAX(DataDeElaboracao) AS DataDeElaboracao
+  FROM OrdemDeCompra
+  GROUP BY IdRequisicaoDeCompra;
+
+CREATE VIEW UltimaEntregaDeCompraPorRequisicao AS
+  SELECT ordem.IdRequisicaoDeCompra, MAX(entrega.DataDeEntrega) AS DataDeEntrega
+  FROM EntregaDeCompra entrega
+  JOIN OrdemDeCompra ordem ON ordem.Id = entrega.IdOrdemDeCompra
+  GROUP BY ordem.IdRequisicaoDeCompra;

@@ -7,5 +7,6 @@ namespace DataAccess.Context
     {
         public EmpresaRepository Empresas { get; } = new EmpresaRepository();
         public ParametroDeSistemaRepository ParametrosDeSistema { get; } = new ParametroDeSistemaRepository();
+        public UsuarioRepository Usuarios { get; } = new UsuarioRepository();
     }
 }

@@ -10,5 +10,7 @@ namespace DataAccess.Entity
         [Column] public DateTime Data { get; set; }
         [Column] public int IdEmpresa { get; set; }
         [Column] public string NomeDoSolicitante { get; set; }
+        [Column] public int IdUsuario { get; set; }
+        [Column] public bool IsCompraEncerradaManualmente { get; set; }
     }
 }

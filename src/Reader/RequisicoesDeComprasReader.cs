@@ -6,13 +6,7 @@ using System.Data.Linq;
 using Domain.interfaces;
 using DataAccess.Context;
 using DataAccess.DBView;
-using Domain.Administracao;
 using Domain.ContabilidadeGerencial;
-using System.Data.Linq.SqlClient;
-using DataTransfer;
-using Domain.Cobranca;
-using DataTransfer.Enum;
-using DataAccess.Writer;
 
 namespace DataAccess.Reader
 {

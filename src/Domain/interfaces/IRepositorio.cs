@@ -9,5 +9,6 @@ namespace Domain.interfaces
     {
         EmpresaRepository Empresas { get; }
         ParametroDeSistemaRepository ParametrosDeSistema { get; }
+        UsuarioRepository Usuarios { get; }
     }
 }
