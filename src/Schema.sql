@@ -65,7 +65,9 @@ CREATE TABLE RequisicaoDeCompra (
   Id INT NOT NULL PRIMARY KEY,
   Data DATETIME NOT NULL,
   IdEmpresa INT NOT NULL,
-  NomeDoSolicitante VARCHAR(100) NULL
+  NomeDoSolicitante VARCHAR(100) NULL,
+  IdUsuario INT NOT NULL DEFAULT 0,
+  IsCompraEncerradaManualmente BOOLEAN NOT NULL DEFAULT FALSE
 );
 
 -- Registers and finance
@@ -187,3 +189,56 @@ CREATE TABLE LoteDeEstoque (
   Numero VARCHAR(30) NOT NULL,
   DataDeValidade DATE NOT NULL
 );
+
+-- Purchase requisitions
+
+CREATE TABLE ItemDeRequisicaoDeCompra (
+  Id INT NOT NULL PRIMARY KEY,
+  IdRequisicaoDeCompra INT NOT NULL,
+  Quantidade DECIMAL(18,4) NOT NULL,
+  QuantidadeAprovada DECIMAL(18,4) NOT NULL DEFAULT 0,
+  QuantidadeRecebida DECIMAL(18,4) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE OrdemDeCompra (
+  Id INT NOT NULL PRIMARY KEY,
+  IdRequisicaoDeCompra INT NOT NULL,
+  DataDeElaboracao DATETIME NOT NULL
+);
+
+CREATE TABLE EntregaDeCompra (
+  Id INT NOT NULL PRIMARY KEY,
+  IdOrdemDeCompra INT NOT NULL,
+  DataDeEntrega DATETIME NOT NULL
+);
+
+CREATE TABLE ItemDeImobilizadoVinculado (
+  Id INT NOT NULL PRIMARY KEY,
+  IdRequisicaoDeCompra INT NOT NULL,
+  Descricao VARCHAR(200) NOT NULL
+);
+
+CREATE TABLE Usuario (
+  Id INT NOT NULL PRIMARY KEY,
+  Nome VARCHAR(100) NOT NULL
+);
+
+CREATE TABLE TransacaoRealizada (
+  Id INT NOT NULL PRIMARY KEY,
+  Tela VARCHAR(100) NOT NULL,
+  Transacao VARCHAR(50) NOT NULL,
+  IdOrigem INT NULL,
+  DataEHora DATETIME NOT NULL,
+  NomeDoUsuario VARCHAR(100) NULL
+);
+
+CREATE VIEW UltimaOrdemDeCompraPorRequisicao AS
+  SELECT IdRequisicaoDeCompra, MAX(DataDeElaboracao) AS DataDeElaboracao
+  FROM OrdemDeCompra
+  GROUP BY IdRequisicaoDeCompra;
+
+CREATE VIEW UltimaEntregaDeCompraPorRequisicao AS
+  SELECT ordem.IdRequisicaoDeCompra, MAX(entrega.DataDeEntrega) AS DataDeEntrega
+  FROM EntregaDeCompra entrega
+  JOIN OrdemDeCompra ordem ON ordem.Id = entrega.IdOrdemDeCompra
+  GROUP BY ordem.IdRequisicaoDeCompra;

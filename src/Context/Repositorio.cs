@@ -9,5 +9,6 @@ namespace DataAccess.Context
         public ParametroDeSistemaRepository ParametrosDeSistema { get; } = new ParametroDeSistemaRepository();
         public PlanoDiarioDeProducaoDeRacoesRepository PlanosDiariosDeProducaoDeRacoes { get; } = new PlanoDiarioDeProducaoDeRacoesRepository();
         public LoteDeEstoqueRepository LotesDeEstoque { get; } = new LoteDeEstoqueRepository();
+        public UsuarioRepository Usuarios { get; } = new UsuarioRepository();
     }
 }

@@ -11,5 +11,6 @@ namespace Domain.interfaces
         ParametroDeSistemaRepository ParametrosDeSistema { get; }
         PlanoDiarioDeProducaoDeRacoesRepository PlanosDiariosDeProducaoDeRacoes { get; }
         LoteDeEstoqueRepository LotesDeEstoque { get; }
+        UsuarioRepository Usuarios { get; }
     }
 }
