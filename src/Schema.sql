@@ -67,3 +67,63 @@ CREATE TABLE RequisicaoDeCompra (
   IdEmpresa INT NOT NULL,
   NomeDoSolicitante VARCHAR(100) NULL
 );
+
+-- Packing
+CREATE TABLE DescarteDeMateriaPrimaPacking (
+  Id INT NOT NULL PRIMARY KEY,
+  IdOrdemDeProducao INT NOT NULL,
+  DescartePreLimpeza DECIMAL(18,4) NOT NULL,
+  DescarteDeColheita DECIMAL(18,4) NOT NULL,
+  DescarteDeEmbalamento DECIMAL(18,4) NOT NULL,
+  TimeStamp TIMESTAMP(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6) ON UPDATE CURRENT_TIMESTAMP(6)
+);
+
+CREATE TABLE FichaTecnicaPacking (
+  Id INT NOT NULL PRIMARY KEY,
+  Descricao VARCHAR(100) NOT NULL,
+  PesoLiquido DECIMAL(18,4) NOT NULL,
+  IdProduto INT NOT NULL,
+  TimeStamp TIMESTAMP(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6) ON UPDATE CURRENT_TIMESTAMP(6)
+);
+
+CREATE TABLE ItemDeFichaTecnicaPacking (
+  Id INT NOT NULL PRIMARY KEY,
+  IdFichaTecnica INT NOT NULL,
+  IdItemDeEstoque INT NOT NULL,
+  Quantidade DECIMAL(18,4) NOT NULL
+);
+
+CREATE TABLE OrdemDeProducaoPacking (
+  Id INT NOT NULL PRIMARY KEY,
+  IdFichaTecnica1 INT NULL,
+  IdFichaTecnica2 INT NULL,
+  IdFichaTecnica3 INT NULL
+);
+
+CREATE TABLE ExpedicaoPacking (
+  Id INT NOT NULL PRIMARY KEY,
+  Data DATETIME NOT NULL
+);
+
+CREATE TABLE PalletDaProducaoPacking (
+  Id INT NOT NULL PRIMARY KEY,
+  IdOrdemDeProducao INT NOT NULL,
+  IdExpedicao INT NULL,
+  NumeroDoPallet INT NOT NULL,
+  NumeroDeCaixas INT NOT NULL,
+  Volume DECIMAL(18,4) NOT NULL,
+  IdFichaTecnica INT NOT NULL,
+  IdPackingHouse INT NOT NULL,
+  DataDaBipagem DATETIME NOT NULL,
+  DataDaExpedicao DATETIME NULL,
+  DataDaConfirmacao DATETIME NULL,
+  DataDaEmissaoDeNota DATETIME NULL,
+  TimeStamp TIMESTAMP(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6) ON UPDATE CURRENT_TIMESTAMP(6)
+);
+
+CREATE TABLE CaixaPacking (
+  Id INT NOT NULL PRIMARY KEY,
+  IdEmbaladeira INT NOT NULL,
+  IdPalletDaProducao INT NOT NULL,
+  TimeStamp TIMESTAMP(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6) ON UPDATE CURRENT_TIMESTAMP(6)
+);

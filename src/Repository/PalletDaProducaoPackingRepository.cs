@@ -1,6 +1,5 @@
 using DataAccess.Entity;
 using Domain.Packing;
-using Infra.transaction;
 using Domain.interfaces;
 using System;
 using System.Collections.Generic;

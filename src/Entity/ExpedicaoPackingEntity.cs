@@ -1,0 +1,12 @@
+using System;
+using LinqToDB.Mapping;
+
+namespace DataAccess.Entity
+{
+    [Table(Name = "ExpedicaoPacking")]
+    public class ExpedicaoPackingEntity
+    {
+        [Column(IsPrimaryKey = true)] public int Id { get; set; }
+        [Column] public DateTime Data { get; set; }
+    }
+}
