@@ -101,8 +101,7 @@ CREATE TABLE OrdemDeProducaoPacking (
 );
 
 CREATE TABLE ExpedicaoPacking (
-  Id INT NOT NULL PRIMARY KEY,
-  Data DATETIME NOT NULL
+  Id INT NOT NULL PRIMARY KEY
 );
 
 CREATE TABLE PalletDaProducaoPacking (

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 
 namespace DataTransfer.DTO
@@ -6,7 +5,6 @@ namespace DataTransfer.DTO
     public class ExpedicaoPackingDTO
     {
         public int Id { get; set; }
-        public DateTime Data { get; set; }
         public List<PalletDTO> Pallets { get; set; }
 
         public class PalletDTO

@@ -1,4 +1,3 @@
-using System;
 using LinqToDB.Mapping;
 
 namespace DataAccess.Entity
@@ -7,6 +6,5 @@ namespace DataAccess.Entity
     public class ExpedicaoPackingEntity
     {
         [Column(IsPrimaryKey = true)] public int Id { get; set; }
-        [Column] public DateTime Data { get; set; }
     }
 }

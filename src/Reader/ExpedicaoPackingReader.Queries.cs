@@ -11,8 +11,7 @@ namespace DataAccess.Reader
             Db.GetTable<ExpedicaoPackingEntity>()
             .Select(expedicao => new ExpedicaoPackingDTO
             {
-                Id = expedicao.Id,
-                Data = expedicao.Data
+                Id = expedicao.Id
             });
 
         public IQueryable<ExpedicaoPackingDTO.PalletDTO> QueryPallets =>

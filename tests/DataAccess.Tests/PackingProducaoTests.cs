@@ -21,7 +21,7 @@ namespace DataAccess.Tests
             Banco.Executa("INSERT INTO FichaTecnicaPacking VALUES (9001, 'M4', 4, 9001, DEFAULT), (9002, 'M6', 6, 9001, DEFAULT), (9003, 'X', 1, 9003, DEFAULT)");
             Banco.Executa("INSERT INTO ItemDeFichaTecnicaPacking VALUES (9002, 9001, 9002, 1), (9001, 9001, 9001, 4)");
             Banco.Executa("INSERT INTO OrdemDeProducaoPacking VALUES (9001, 0, 9002, 9002), (9002, NULL, NULL, 0)");
-            Banco.Executa("INSERT INTO ExpedicaoPacking VALUES (9001, '2026-05-01'), (9002, '2026-05-02')");
+            Banco.Executa("INSERT INTO ExpedicaoPacking VALUES (9001), (9002)");
             const string pallet = "INSERT INTO PalletDaProducaoPacking VALUES (@Id, 9001, @Exp, @Id - 8990, 2, 8, 9001, 1, '2026-04-30', NULL, NULL, NULL, DEFAULT)";
             Banco.Executa(pallet, new { Id = 9002, Exp = (int?)9001 });
             Banco.Executa(pallet, new { Id = 9001, Exp = (int?)9001 });
