@@ -67,3 +67,77 @@ CREATE TABLE RequisicaoDeCompra (
   IdEmpresa INT NOT NULL,
   NomeDoSolicitante VARCHAR(100) NULL
 );
+
+-- Crops
+CREATE TABLE AnaliseDeMilho (
+  Id INT NOT NULL PRIMARY KEY,
+  IdAnoAgricola INT NOT NULL,
+  DataDaAmostragem DATE NOT NULL,
+  NumeroDaAmostra INT NOT NULL,
+  Umidade DECIMAL(18,4) NOT NULL
+);
+
+CREATE TABLE AnaliseDeSoloMacro (
+  Id INT NOT NULL PRIMARY KEY,
+  IdAnoAgricola INT NOT NULL,
+  DataDaAmostragem DATE NOT NULL,
+  NumeroDaAmostra INT NOT NULL,
+  Fosforo DECIMAL(18,4) NOT NULL,
+  Potassio DECIMAL(18,4) NOT NULL
+);
+
+CREATE TABLE ClassificacaoDeProduto (
+  Id INT NOT NULL PRIMARY KEY,
+  IdCultura INT NOT NULL,
+  Data DATE NOT NULL,
+  Tipo VARCHAR(20) NOT NULL
+);
+
+CREATE TABLE VariavelDeClassificacaoDeGraos (
+  Id INT NOT NULL PRIMARY KEY,
+  Nome VARCHAR(100) NOT NULL,
+  Sequencia INT NOT NULL
+);
+
+CREATE TABLE ItemDeClassificacaoDeProduto (
+  Id INT NOT NULL PRIMARY KEY,
+  IdClassificacao INT NOT NULL,
+  IdVariavel INT NOT NULL,
+  IsDescontoFixado BOOLEAN NOT NULL,
+  Leitura DECIMAL(18,4) NOT NULL,
+  PercentagemDesconto DECIMAL(18,4) NOT NULL,
+  QuantidadeBase DECIMAL(18,4) NOT NULL,
+  QuantidadeDesconto DECIMAL(18,4) NOT NULL
+);
+
+CREATE TABLE Cliente (
+  Id INT NOT NULL PRIMARY KEY,
+  Nome VARCHAR(100) NOT NULL
+);
+
+CREATE TABLE NotaFiscalDeSaida (
+  Id INT NOT NULL PRIMARY KEY,
+  IdCliente INT NOT NULL,
+  NumeroNotaFiscal INT NOT NULL,
+  SerieNotaFiscal VARCHAR(5) NOT NULL,
+  IdClassificacaoDeProduto INT NULL
+);
+
+CREATE TABLE CustoAAtivar (
+  Id INT NOT NULL PRIMARY KEY,
+  IdAnoAgricola INT NOT NULL,
+  IdCultura INT NOT NULL,
+  IdEmpresa INT NOT NULL,
+  Data DATE NOT NULL,
+  Valor DECIMAL(18,2) NOT NULL
+);
+
+CREATE TABLE AtivacaoDeCusto (
+  Id INT NOT NULL PRIMARY KEY,
+  IdAnoAgricola INT NOT NULL,
+  IdCultura INT NOT NULL,
+  IdEmpresa INT NOT NULL,
+  Ano INT NOT NULL,
+  Mes INT NOT NULL,
+  ValorAtivado DECIMAL(18,2) NOT NULL
+);

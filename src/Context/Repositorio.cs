@@ -7,5 +7,7 @@ namespace DataAccess.Context
     {
         public EmpresaRepository Empresas { get; } = new EmpresaRepository();
         public ParametroDeSistemaRepository ParametrosDeSistema { get; } = new ParametroDeSistemaRepository();
+        public NotaFiscalDeSaidaRepository NotasFiscaisDeSaida { get; } = new NotaFiscalDeSaidaRepository();
+        public ClienteRepository Clientes { get; } = new ClienteRepository();
     }
 }

@@ -9,5 +9,7 @@ namespace Domain.interfaces
     {
         EmpresaRepository Empresas { get; }
         ParametroDeSistemaRepository ParametrosDeSistema { get; }
+        NotaFiscalDeSaidaRepository NotasFiscaisDeSaida { get; }
+        ClienteRepository Clientes { get; }
     }
 }

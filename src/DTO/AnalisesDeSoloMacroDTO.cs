@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace DataTransfer.DTO
+{
+    public class AnalisesDeSoloMacroDTO : RelatorioDTO
+    {
+        public List<AnaliseDeSoloMacroDTO> Analises { get; set; }
+    }
+}
