@@ -10,5 +10,7 @@ namespace DataAccess.Context
         public PlanoDiarioDeProducaoDeRacoesRepository PlanosDiariosDeProducaoDeRacoes { get; } = new PlanoDiarioDeProducaoDeRacoesRepository();
         public LoteDeEstoqueRepository LotesDeEstoque { get; } = new LoteDeEstoqueRepository();
         public UsuarioRepository Usuarios { get; } = new UsuarioRepository();
+        public NotaFiscalDeSaidaRepository NotasFiscaisDeSaida { get; } = new NotaFiscalDeSaidaRepository();
+        public ClienteRepository Clientes { get; } = new ClienteRepository();
     }
 }

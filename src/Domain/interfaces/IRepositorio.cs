@@ -12,5 +12,7 @@ namespace Domain.interfaces
         PlanoDiarioDeProducaoDeRacoesRepository PlanosDiariosDeProducaoDeRacoes { get; }
         LoteDeEstoqueRepository LotesDeEstoque { get; }
         UsuarioRepository Usuarios { get; }
+        NotaFiscalDeSaidaRepository NotasFiscaisDeSaida { get; }
+        ClienteRepository Clientes { get; }
     }
 }
