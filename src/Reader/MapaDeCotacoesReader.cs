@@ -4,7 +4,6 @@ using System.Linq;
 using Constants;
 using DataAccess.Entity;
 using DataTransfer.DTO;
-using Infra;
 
 namespace DataAccess.Reader
 {

@@ -1,6 +1,5 @@
 using DataAccess.Entity;
 using DataTransfer.DTO;
-using Infra;
 using System.Collections.Generic;
 using System.Linq;
 
