@@ -288,7 +288,7 @@ namespace DataAccess.Reader
                 {
                     subgrupo.ValorTotal = subgrupo.Detalhes.Sum(d => d.ValorTotal);
                 }
-                grupo.ValorTotal = grupo.Detalhes.Sum(d => d.ValorTotal);
+                grupo.ValorTotal += grupo.Detalhes.Sum(d => d.ValorTotal);
             }
             var receitaBruta = demonstrativo.Detalhes.FirstOrDefault(d => d.NomeDaConta == "RECEITA BRUTA");
             var deducoesDaReceitaBruta = demonstrativo.Detalhes.FirstOrDefault(d => d.NomeDaConta == "DEDUÇÕES DA RECEITA BRUTA");

@@ -9,5 +9,11 @@ namespace Domain.interfaces
     {
         EmpresaRepository Empresas { get; }
         ParametroDeSistemaRepository ParametrosDeSistema { get; }
+        AnoAgricolaRepository AnosAgricolas { get; }
+        ContaContabilRepository ContasContabeis { get; }
+        GrauDeContaContabilRepository GrausDeContasContabeis { get; }
+        LocalDeArmazenagemRepository LocaisDeArmazenagem { get; }
+        ValorDeMoedaRepository ValoresDeMoedas { get; }
+        MoedaRepository Moedas { get; }
     }
 }

@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class UnidadeDeNegocioDTO
+    {
+        public string Nome { get; set; }
+    }
+}

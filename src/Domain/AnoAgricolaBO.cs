@@ -1,0 +1,7 @@
+namespace Domain
+{
+    public class AnoAgricolaBO : BaseBO
+    {
+        public string AnoFormatado { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Domain.Financeiro
+{
+    public class MoedaBO : BaseBO
+    {
+        public string Simbolo { get; set; }
+    }
+}
