@@ -106,7 +106,7 @@ namespace DataAccess.Tests
             Assert.DoesNotContain(d.Detalhes, x => x.GrupoDoDRE == "CUSTOS");
 
             var erro = Assert.Throws<Exception>(() => Gera(Filtro(moeda: 9002, ano: 9002)));
-            Assert.Contains("01/05/2025", erro.Message);
+            Assert.StartsWith("Não foi encontrada uma cotação", erro.Message);
         }
 
         [Fact]
