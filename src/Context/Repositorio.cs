@@ -12,5 +12,11 @@ namespace DataAccess.Context
         public UsuarioRepository Usuarios { get; } = new UsuarioRepository();
         public NotaFiscalDeSaidaRepository NotasFiscaisDeSaida { get; } = new NotaFiscalDeSaidaRepository();
         public ClienteRepository Clientes { get; } = new ClienteRepository();
+        public AnoAgricolaRepository AnosAgricolas { get; } = new AnoAgricolaRepository();
+        public ContaContabilRepository ContasContabeis { get; } = new ContaContabilRepository();
+        public GrauDeContaContabilRepository GrausDeContasContabeis { get; } = new GrauDeContaContabilRepository();
+        public LocalDeArmazenagemRepository LocaisDeArmazenagem { get; } = new LocalDeArmazenagemRepository();
+        public ValorDeMoedaRepository ValoresDeMoedas { get; } = new ValorDeMoedaRepository();
+        public MoedaRepository Moedas { get; } = new MoedaRepository();
     }
 }

@@ -14,5 +14,11 @@ namespace Domain.interfaces
         UsuarioRepository Usuarios { get; }
         NotaFiscalDeSaidaRepository NotasFiscaisDeSaida { get; }
         ClienteRepository Clientes { get; }
+        AnoAgricolaRepository AnosAgricolas { get; }
+        ContaContabilRepository ContasContabeis { get; }
+        GrauDeContaContabilRepository GrausDeContasContabeis { get; }
+        LocalDeArmazenagemRepository LocaisDeArmazenagem { get; }
+        ValorDeMoedaRepository ValoresDeMoedas { get; }
+        MoedaRepository Moedas { get; }
     }
 }
