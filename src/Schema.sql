@@ -225,8 +225,8 @@ CREATE TABLE Usuario (
 
 CREATE TABLE TransacaoRealizada (
   Id INT NOT NULL PRIMARY KEY,
-  Tela VARCHAR(100) NOT NULL,
-  Transacao VARCHAR(50) NOT NULL,
+  Tela VARCHAR(100) COLLATE utf8mb4_uca1400_as_ci NOT NULL,
+  Transacao VARCHAR(50) COLLATE utf8mb4_uca1400_as_ci NOT NULL,
   IdOrigem INT NULL,
   DataEHora DATETIME NOT NULL,
   NomeDoUsuario VARCHAR(100) NULL

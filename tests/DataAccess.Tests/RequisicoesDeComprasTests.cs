@@ -28,7 +28,8 @@ namespace DataAccess.Tests
             foreach (var (id, tela, transacao, data, usuario) in new[] {
                 (9001, "REQUISIÇÕES DE COMPRAS", "ALTERAÇÃO", "2090-03-06", "Ana"), (9002, "REQUISIÇÕES DE COMPRAS", "APROVAÇÃO", "2090-03-04", "Bia"),
                 (9003, "REQUISIÇÕES DE COMPRAS", "APROVAÇÃO", "2090-03-03", " Caio "), (9004, "REQUISIÇÕES DE COMPRAS", "ALTERAÇÃO", "2090-03-02", "Ana"),
-                (9005, "ORDENS DE COMPRA", "APROVAÇÃO", "2090-03-01", "Davi"), (9006, "REQUISIÇÕES DE COMPRAS", "INCLUSÃO", "2090-03-07", "Ana") })
+                (9005, "ORDENS DE COMPRA", "APROVAÇÃO", "2090-03-01", "Davi"), (9006, "REQUISIÇÕES DE COMPRAS", "INCLUSÃO", "2090-03-07", "Ana"),
+                (9007, "REQUISICOES DE COMPRAS", "APROVAÇÃO", "2090-03-02", "Eva") })
                 Banco.Executa("INSERT INTO TransacaoRealizada (Id, Tela, Transacao, IdOrigem, DataEHora, NomeDoUsuario) VALUES (@id, @tela, @transacao, 9001, @data, @usuario)",
                     new { id, tela, transacao, data = DateTime.Parse(data), usuario });
         }
