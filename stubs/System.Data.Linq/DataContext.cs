@@ -1,5 +1,6 @@
 // Stand-in for LINQ to SQL's DataContext (System.Data.Linq), which talks only to SQL Server. It keeps
 // the members the back end calls and hands every query and write on to linq2db (MariaDB).
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -38,7 +39,9 @@ namespace System.Data.Linq
 
         /// <summary>
         /// Writes in one transaction the queued inserts, the changes made to entities read through
-        /// this context, and the queued deletes; then refreshes the written rows' TimeStamp.
+        /// this context, and the queued deletes; then refreshes the written rows' TimeStamp. A row to
+        /// update or delete that no longer holds the entity's TimeStamp throws ChangeConflictException,
+        /// and nothing is written.
         /// </summary>
         public void SubmitChanges()
         {
@@ -66,6 +69,9 @@ namespace System.Data.Linq
 
         private void Escreve<T>(T entidade, char operacao)
         {
+            if (operacao != 'I' && LeVersao(entidade, out var versao, out var gravada)
+                && !StructuralComparisons.StructuralEqualityComparer.Equals(gravada, versao.MemberAccessor.GetValue(entidade)))
+                throw new ChangeConflictException("Row not found or changed.");
             if (operacao == 'I') Connection.Insert(entidade);
             else if (operacao == 'U') Connection.Update(entidade);
             else Connection.Delete(entidade);
@@ -74,14 +80,24 @@ namespace System.Data.Linq
         /// <summary>Reads back the row-version column that the database set, as LINQ to SQL does.</summary>
         private void AtualizaVersao(object entidade)
         {
+            if (LeVersao(entidade, out var versao, out var valor)) versao.MemberAccessor.SetValue(entidade, valor);
+        }
+
+        /// <summary>
+        /// Reads, and locks in a transaction, the row-version column of the entity's row (null when the
+        /// row is gone); false when the entity has no such column.
+        /// </summary>
+        private bool LeVersao(object entidade, out ColumnDescriptor versao, out byte[] valor)
+        {
             var descritor = Connection.MappingSchema.GetEntityDescriptor(entidade.GetType());
-            var versao = descritor.Columns.FirstOrDefault(c => c.MemberName == "TimeStamp");
+            versao = descritor.Columns.FirstOrDefault(c => c.MemberName == "TimeStamp");
             var chave = descritor.Columns.FirstOrDefault(c => c.IsPrimaryKey);
-            if (versao == null || chave == null) return;
-            var valor = Connection.Execute<byte[]>(
-                $"SELECT `{versao.ColumnName}` FROM `{descritor.Name.Name}` WHERE `{chave.ColumnName}` = @chave",
+            valor = null;
+            if (versao == null || chave == null) return false;
+            valor = Connection.Execute<byte[]>(
+                $"SELECT `{versao.ColumnName}` FROM `{descritor.Name.Name}` WHERE `{chave.ColumnName}` = @chave FOR UPDATE",
                 new DataParameter("chave", chave.MemberAccessor.GetValue(entidade)));
-            versao.MemberAccessor.SetValue(entidade, valor);
+            return true;
         }
 
         private void Rastreia(object entidade)

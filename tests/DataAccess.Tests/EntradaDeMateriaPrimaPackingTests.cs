@@ -1,5 +1,7 @@
 using System;
+using System.Data.Linq;
 using System.Linq;
+using System.Threading;
 using DataAccess.Reader;
 using DataAccess.Repository;
 using Domain.Packing;
@@ -40,10 +42,20 @@ namespace DataAccess.Tests
         public void SalvaExistenteAtualizaAoSubmeterEIdDesconhecidoFalha()
         {
             var entrada = repository.ConsultaEntrada(9001);
+            var copiaVelha = repository.ConsultaEntrada(9001);
             entrada.NumeroDeContentores = 8;
             repository.SalvaEntrada(entrada);
             Banco.Submete();
             Assert.Equal(8, new EntradaDeMateriaPrimaPackingReader().ConsultaEntrada(9001).NumeroDeContentores);
+
+            // The stale copy is saved from another thread, whose own context keeps the refused change.
+            copiaVelha.NumeroDeContentores = 5;
+            Exception conflito = null;
+            var outroUsuario = new Thread(() => { repository.SalvaEntrada(copiaVelha); conflito = Record.Exception(Banco.Submete); });
+            outroUsuario.Start();
+            outroUsuario.Join();
+            Assert.IsType<ChangeConflictException>(conflito);
+            Assert.Equal(8, repository.ConsultaEntrada(9001).NumeroDeContentores);
 
             var erro = Assert.Throws<Exception>(() => repository.SalvaEntrada(new EntradaDeMateriaPrimaPackingBO { Id = 9999 }));
             Assert.Equal("Entrada não encontrada!", erro.Message);
