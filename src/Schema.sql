@@ -503,7 +503,7 @@ SELECT cenario.IdCenario, estoque.IdLocal, armazem.Nome AS NomeDoLocal, armazem.
        ROUND(estoque.QuantidadeAtual / 60 * cenario.PrecoBruto, 2) AS ReceitaBruta,
        ROUND(estoque.QuantidadeAtual / 60 * cenario.PrecoBruto * cenario.PercentagemDeDesconto / 100, 2) AS DescontosDaReceitaBruta,
        ROUND(estoque.QuantidadeAtual / 60 * cenario.CustoPorSaca, 2) AS Custo
-FROM (SELECT IdLocal, IdItem, SUM(CASE Natureza WHEN 'ENTRADA' THEN Quantidade ELSE -Quantidade END) AS QuantidadeAtual
+FROM (SELECT IdLocal, IdItem, SUM(CASE Natureza WHEN 'ENTRADA' THEN Quantidade WHEN 'SAIDA' THEN -Quantidade ELSE 0 END) AS QuantidadeAtual
       FROM MovimentoDeEstoque GROUP BY IdLocal, IdItem) estoque
 JOIN LocalDeArmazenagem armazem ON armazem.Id = estoque.IdLocal
 JOIN ItemDeEstoque item ON item.Id = estoque.IdItem

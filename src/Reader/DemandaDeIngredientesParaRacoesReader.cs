@@ -148,7 +148,7 @@ namespace DataAccess.Reader {
                                    select new SaldoEmEstoque
                                    {
                                        IdIngrediente = grupo.Key,
-                                       Quantidade = grupo.Sum(m => m.Natureza == "ENTRADA" ? m.Quantidade : (m.Quantidade) * -1)
+                                       Quantidade = grupo.Sum(m => m.Natureza == "ENTRADA" ? m.Quantidade : m.Natureza == "SAIDA" ? (m.Quantidade) * -1 : 0)
                                    });
             // The query is deferred; it only runs when carregaSaldosEmEstoque enumerates it.
             return queryMovimentos;

@@ -34,10 +34,10 @@ namespace DataAccess.Reader
         public ArvoreDeMapasDeCotacoesDTO ListaArvore()
         {
             // Sorting by creation date keeps equal years and months next to each other, which the
-            // loop below relies on to open each year and month node only once.
+            // loop below relies on to open each year and month node only once. The sort follows
+            // Distinct, which keeps no order.
             List<System.DateTime> datasMapas = (from mapa in Db.GetTable<MapaDeCotacoesEntity>()
-                                                orderby mapa.DataDeCriacao
-                                                select mapa.DataDeCriacao).Distinct().ToList();
+                                                select mapa.DataDeCriacao).Distinct().OrderBy(data => data).ToList();
             ArvoreDeMapasDeCotacoesDTO arvore = new ArvoreDeMapasDeCotacoesDTO();
             arvore.Anos = new List<ArvoreDeMapasDeCotacoesDTO.NodeAno>();
             ArvoreDeMapasDeCotacoesDTO.NodeAno ano = null;

@@ -47,8 +47,8 @@ namespace DataAccess.Tests
             Assert.Equal(new[] { 9002, 9001 }, milho.Itens.Select(i => i.IdPedido));
             Assert.Equal(0m, farelo.QuantidadeEmEstoque);
             Assert.Empty(farelo.Lotes);
-            // Stock counts every kind of movement not ENTRADA as an exit; lots count only ENTRADA and SAIDA.
-            Assert.Equal(890m, milho.QuantidadeEmEstoque);
+            // Stock and lots count only ENTRADA and SAIDA.
+            Assert.Equal(900m, milho.QuantidadeEmEstoque);
             Assert.Equal(new[] { ("L2", 200m), ("L1", 700m) }, milho.Lotes.Select(l => (l.Numero, l.SaldoEmEstoque)));
         }
 
