@@ -44,7 +44,7 @@ namespace DataAccess.Repository
                 descarte.Id = IdProvider.NextId<DescarteDeMateriaPrimaPackingEntity>();
                 adapta(descarte, entidadeNova);
                 // Subscribing lets the business object react when the entity changes later, such
-                // as on submit. Each save adds one more handler.
+                // as on submit.
                 entidadeNova.PropertyChanged += descarte.EntityChanged;
                 tabelaDescartes.InsertOnSubmit(entidadeNova);
             }
@@ -53,6 +53,7 @@ namespace DataAccess.Repository
                 var entidadeExistente = tabelaDescartes.Cast<DescarteDeMateriaPrimaPackingEntity>().Where(o => o.Id == descarte.Id).FirstOrDefault();
                 if (entidadeExistente == null) throw new System.Exception("Descarte não encontrado!");
                 adapta(descarte, entidadeExistente);
+                entidadeExistente.PropertyChanged -= descarte.EntityChanged;
                 entidadeExistente.PropertyChanged += descarte.EntityChanged;
             }
         }

@@ -47,8 +47,6 @@ namespace DataAccess.Repository
                 var entidadeNova = new EntradaDeMateriaPrimaPackingEntity();
                 entrada.Id = IdProvider.NextId<EntradaDeMateriaPrimaPackingEntity>();
                 adapta(entrada, entidadeNova);
-                // Each call adds another handler, so saving the same object repeatedly accumulates
-                // subscriptions.
                 entidadeNova.PropertyChanged += entrada.EntityChanged;
                 tabelaEntradas.InsertOnSubmit(entidadeNova);
             }
@@ -57,6 +55,7 @@ namespace DataAccess.Repository
                 var entidadeExistente = tabelaEntradas.Cast<EntradaDeMateriaPrimaPackingEntity>().Where(o => o.Id == entrada.Id).FirstOrDefault();
                 if (entidadeExistente == null) throw new System.Exception("Entrada não encontrada!");
                 adapta(entrada, entidadeExistente);
+                entidadeExistente.PropertyChanged -= entrada.EntityChanged;
                 entidadeExistente.PropertyChanged += entrada.EntityChanged;
             }
         }

@@ -210,6 +210,7 @@ namespace DataAccess.Repository
                     throw new Exception("Mapa não encontrado!");
 
                 adapta(mapa, entity);
+                entity.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(mapa.EntityChanged);
                 entity.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(mapa.EntityChanged);
             }
         }
@@ -249,6 +250,7 @@ namespace DataAccess.Repository
                     // The existing row keeps its Id. This adapta overload never writes Id, and
                     // bo.Id is not refreshed from the row.
                     adapta(bo, entity);
+                    entity.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(bo.EntityChanged);
                     entity.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(bo.EntityChanged);
                 }                
             }            
@@ -288,6 +290,7 @@ namespace DataAccess.Repository
                     var entity = entities[bo.Id];
                     entities.Remove(bo.Id);
                     adapta(bo, entity);
+                    entity.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(bo.EntityChanged);
                     entity.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(bo.EntityChanged);                   
                 }
             }
@@ -333,6 +336,7 @@ namespace DataAccess.Repository
                         // or stale. adapta copies Id back, so the row's Id stays the same.
                         bo.Id = entity.Id;
                         adapta(bo, entity);
+                        entity.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(bo.EntityChanged);
                         entity.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(bo.EntityChanged);
                     }                    
                 }

@@ -120,6 +120,7 @@ namespace DataAccess.Repository
                 if (palletEntity == null) throw new Exception($"Pallet da produção {pallet.Id} não encontrado!");
 
                 adapta(pallet, palletEntity);
+                palletEntity.PropertyChanged -= pallet.EntityChanged;
                 palletEntity.PropertyChanged += pallet.EntityChanged;
             }
         }
@@ -150,6 +151,7 @@ namespace DataAccess.Repository
 
                 adapta(caixaBO, caixaEntity);
 
+                caixaEntity.PropertyChanged -= caixaBO.EntityChanged;
                 caixaEntity.PropertyChanged += caixaBO.EntityChanged;
             }
         }
