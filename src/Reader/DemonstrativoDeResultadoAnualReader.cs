@@ -303,9 +303,9 @@ namespace DataAccess.Reader
             var despesas = demonstrativo.Detalhes.FirstOrDefault(d => d.NomeDaConta == "DESPESAS");
             var ebitda = demonstrativo.Detalhes.FirstOrDefault(d => d.NomeDaConta == "EBITDA");
             ebitda.ValorTotal = lucroBruto.ValorTotal - despesas.ValorTotal;
-            var contasSemJurosIrDepreciacao = demonstrativo.Detalhes.FirstOrDefault(d => d.NomeDaConta == "JUROS, IR, DEPRECIAÇÕES");
+            var jurosIrDepreciacoes = demonstrativo.Detalhes.FirstOrDefault(d => d.NomeDaConta == "JUROS, IR, DEPRECIAÇÕES");
             var resultadoOperacional = demonstrativo.Detalhes.FirstOrDefault(d => d.NomeDaConta == "RESULTADO OPERACIONAL");
-            resultadoOperacional.ValorTotal = ebitda.ValorTotal - contasSemJurosIrDepreciacao.ValorTotal;
+            resultadoOperacional.ValorTotal = ebitda.ValorTotal - jurosIrDepreciacoes.ValorTotal;
             var receitasNaoOperacionais = demonstrativo.Detalhes.FirstOrDefault(d => d.NomeDaConta == "RECEITAS NÃO OPERACIONAIS");
             var despesasNaoOperacionais = demonstrativo.Detalhes.FirstOrDefault(d => d.NomeDaConta == "DESPESAS NÃO OPERACIONAIS");
             var resultado = demonstrativo.Detalhes.FirstOrDefault(d => d.NomeDaConta == "RESULTADO");

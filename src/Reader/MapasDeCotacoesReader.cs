@@ -75,9 +75,9 @@ namespace DataAccess.Reader
                                 where mapa.DataDeCriacao.Year == ano
                                 orderby mapa.DataDeCriacao, mapa.Id
                                 select mapa);
-            MapasDeCotacoesDTO usuarios = new MapasDeCotacoesDTO();
-            usuarios.Mapas = consulta.ToList();
-            return usuarios;
+            MapasDeCotacoesDTO relatorio = new MapasDeCotacoesDTO();
+            relatorio.Mapas = consulta.ToList();
+            return relatorio;
 
         }
         public MapasDeCotacoesDTO ListaMapasDoMes(int ano, int mes)
@@ -86,9 +86,9 @@ namespace DataAccess.Reader
                             where (mapa.DataDeCriacao.Year == ano && mapa.DataDeCriacao.Month == mes)
                             orderby mapa.DataDeCriacao, mapa.Id
                             select mapa);
-            MapasDeCotacoesDTO usuarios = new MapasDeCotacoesDTO();
-            usuarios.Mapas = consulta.ToList();
-            return usuarios;
+            MapasDeCotacoesDTO relatorio = new MapasDeCotacoesDTO();
+            relatorio.Mapas = consulta.ToList();
+            return relatorio;
 
         }
     }

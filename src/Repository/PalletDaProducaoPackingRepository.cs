@@ -74,10 +74,10 @@ namespace DataAccess.Repository
 
         public void ExcluiCaixasDoPallet(int idPallet)
         {
-            Table<CaixaPackingEntity> T = Db.GetTable<CaixaPackingEntity>();
+            Table<CaixaPackingEntity> tabelaCaixas = Db.GetTable<CaixaPackingEntity>();
             // Deletion is only queued here; the rows stay until the context is submitted.
-            var registros = T.Cast<CaixaPackingEntity>().Where(c => idPallet == c.IdPalletDaProducao).ToList();
-            T.DeleteAllOnSubmit(registros);
+            var registros = tabelaCaixas.Cast<CaixaPackingEntity>().Where(c => idPallet == c.IdPalletDaProducao).ToList();
+            tabelaCaixas.DeleteAllOnSubmit(registros);
         }
 
         public void salvaPalletDaProducao(PalletDaProducaoPackingBO pallet)
@@ -135,18 +135,18 @@ namespace DataAccess.Repository
                 ent.IdPalletDaProducao = pallet.Id;
                 Copia(bo.TimeStamp, ent.TimeStamp);
             }
-            Table<CaixaPackingEntity> T = Db.GetTable<CaixaPackingEntity>();
+            Table<CaixaPackingEntity> tabelaCaixas = Db.GetTable<CaixaPackingEntity>();
 
             foreach (var caixaBO in pallet.CaixasDetalhadas)
             {
                 // Loads the whole box table on every iteration and matches in memory; a box id not
                 // found is inserted as a new row.
-                var caixaEntity = T.ToList().Where(c => c.Id == caixaBO.Id).FirstOrDefault();
+                var caixaEntity = tabelaCaixas.ToList().Where(c => c.Id == caixaBO.Id).FirstOrDefault();
 
                 if (caixaEntity == null)
                 {
                     caixaEntity = new CaixaPackingEntity();
-                    T.InsertOnSubmit(caixaEntity);
+                    tabelaCaixas.InsertOnSubmit(caixaEntity);
                 }
 
                 adapta(caixaBO, caixaEntity);
