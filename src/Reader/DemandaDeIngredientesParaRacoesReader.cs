@@ -51,13 +51,13 @@ namespace DataAccess.Reader {
                 // Thrown when the repository returns no plan for the date.
                 throw new Exception("Plano de produção não encontrado!");
             }
-            plano.Repositorio = (repositorio);
+            plano.Repositorio = repositorio;
             return plano;
         }
 
         private void carregaLotes(IEnumerable<int> idsIngredientes, DateTime dataDeReferencia)
         {
-            var idLocal = (repositorio.ParametrosDeSistema.ValorDeParametroAsInt("RACOES_ID_LOCAL_DE_ARMAZENAGEM"));
+            var idLocal = repositorio.ParametrosDeSistema.ValorDeParametroAsInt("RACOES_ID_LOCAL_DE_ARMAZENAGEM");
             var queryMovimentos = (from movimento in Db.GetTable<MovimentoDeEstoque>()
                                    where movimento.IdLocal == idLocal &&
                                          movimento.DataReferencia <= dataDeReferencia &&
@@ -134,7 +134,7 @@ namespace DataAccess.Reader {
 
         private IQueryable<SaldoEmEstoque> recuperaSaldosEmEstoque(DateTime dataDeProducao, IEnumerable<int> idsIngredientes)
         {
-            int idLocalDeArmazenagem = (repositorio.ParametrosDeSistema.ValorDeParametroAsInt("RACOES_ID_LOCAL_DE_ARMAZENAGEM"));
+            int idLocalDeArmazenagem = repositorio.ParametrosDeSistema.ValorDeParametroAsInt("RACOES_ID_LOCAL_DE_ARMAZENAGEM");
             if (idLocalDeArmazenagem == 0)
             {
                 throw new Exception("Local de armazenagem dos ingredientes não definido na tela de parâmetros!");

@@ -29,7 +29,7 @@ namespace DataAccess.Reader
         /// <summary>
         /// Loads every intake row with no filter or ordering, so the row order is not fixed.
         /// </summary>
-        public List<EntradaDeMateriaPrimaPackingDTO> ListaEntradas() => QueryEntradas.Select(entrada => entrada).ToList();
+        public List<EntradaDeMateriaPrimaPackingDTO> ListaEntradas() => QueryEntradas.ToList();
 
         /// <summary>
         /// Looks up by intake id, not by production order; returns null when not found.

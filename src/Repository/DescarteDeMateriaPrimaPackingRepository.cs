@@ -50,7 +50,7 @@ namespace DataAccess.Repository
             }
             else
             {
-                var entidadeExistente = tabelaDescartes.Cast<DescarteDeMateriaPrimaPackingEntity>().Where(o => o.Id == descarte.Id).FirstOrDefault();
+                var entidadeExistente = tabelaDescartes.Where(o => o.Id == descarte.Id).FirstOrDefault();
                 if (entidadeExistente == null) throw new System.Exception("Descarte não encontrado!");
                 adapta(descarte, entidadeExistente);
                 entidadeExistente.PropertyChanged -= descarte.EntityChanged;

@@ -52,7 +52,7 @@ namespace DataAccess.Repository
             }
             else
             {
-                var entidadeExistente = tabelaEntradas.Cast<EntradaDeMateriaPrimaPackingEntity>().Where(o => o.Id == entrada.Id).FirstOrDefault();
+                var entidadeExistente = tabelaEntradas.Where(o => o.Id == entrada.Id).FirstOrDefault();
                 if (entidadeExistente == null) throw new System.Exception("Entrada não encontrada!");
                 adapta(entrada, entidadeExistente);
                 entidadeExistente.PropertyChanged -= entrada.EntityChanged;
@@ -65,7 +65,7 @@ namespace DataAccess.Repository
             var tabelaEntradas = Db.GetTable<EntradaDeMateriaPrimaPackingEntity>();
 
             var entidadesExistentesParaExcluir =
-                tabelaEntradas.Cast<EntradaDeMateriaPrimaPackingEntity>().Where(o => idsEntradas.Contains(o.Id)).ToList();
+                tabelaEntradas.Where(o => idsEntradas.Contains(o.Id)).ToList();
 
             // All or nothing: if any Id is missing, nothing is queued for deletion. Duplicate Ids
             // also trip this check, since [5, 5] finds one row but counts two. idsEntradas is
@@ -79,7 +79,7 @@ namespace DataAccess.Repository
         {
             var tabelaEntradas = Db.GetTable<EntradaDeMateriaPrimaPackingEntity>();
 
-            var entidadeParaExcluir = tabelaEntradas.Cast<EntradaDeMateriaPrimaPackingEntity>().Where(o => o.Id == idEntrada).FirstOrDefault();
+            var entidadeParaExcluir = tabelaEntradas.Where(o => o.Id == idEntrada).FirstOrDefault();
             if (entidadeParaExcluir == null) throw new System.Exception("Entrada não encontrada!");
 
             // Only marks the row for deletion; the delete happens when the context is submitted.

@@ -168,7 +168,7 @@ namespace DataAccess.Repository
         public void ExcluiMapa(int idMapa)
         {
             var mapas = Db.GetTable<Entity.MapaDeCotacoesEntity>();
-            var entity = (from m in mapas.Cast<Entity.MapaDeCotacoesEntity>()
+            var entity = (from m in mapas
                           where m.Id == idMapa
                           select m).FirstOrDefault();
 
@@ -195,12 +195,12 @@ namespace DataAccess.Repository
                 // The BO subscribes to the entity's change notifications, so changes made to the
                 // row after this point reach mapa.EntityChanged. Every save path below does the
                 // same.
-                entity.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(mapa.EntityChanged);
+                entity.PropertyChanged += mapa.EntityChanged;
                 mapas.InsertOnSubmit(entity);
             }
             else
             {
-                var entity = (from m in mapas.Cast<Entity.MapaDeCotacoesEntity>()
+                var entity = (from m in mapas
                               where m.Id == mapa.Id
                               select m).FirstOrDefault();
 
@@ -210,8 +210,8 @@ namespace DataAccess.Repository
                     throw new Exception("Mapa não encontrado!");
 
                 adapta(mapa, entity);
-                entity.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(mapa.EntityChanged);
-                entity.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(mapa.EntityChanged);
+                entity.PropertyChanged -= mapa.EntityChanged;
+                entity.PropertyChanged += mapa.EntityChanged;
             }
         }
 
@@ -223,7 +223,7 @@ namespace DataAccess.Repository
         private void salvaFornecedores(MapaDeCotacoesBO mapa)
         {
             var fornecedores = Db.GetTable<Entity.FornecedorDeMapaDeCotacaoEntity>();
-            var entities = (from f in fornecedores.Cast<Entity.FornecedorDeMapaDeCotacaoEntity>()
+            var entities = (from f in fornecedores
                             where f.IdMapa == mapa.Id
                             select f).ToDictionary(f => f.IdFornecedor);
 
@@ -238,7 +238,7 @@ namespace DataAccess.Repository
                                          Id = bo.Id
                                      };
                     adapta(bo, entity);
-                    entity.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(bo.EntityChanged);                    
+                    entity.PropertyChanged += bo.EntityChanged;                    
                     fornecedores.InsertOnSubmit(entity);                    
                 }
                 else
@@ -250,8 +250,8 @@ namespace DataAccess.Repository
                     // The existing row keeps its Id. This adapta overload never writes Id, and
                     // bo.Id is not refreshed from the row.
                     adapta(bo, entity);
-                    entity.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(bo.EntityChanged);
-                    entity.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(bo.EntityChanged);
+                    entity.PropertyChanged -= bo.EntityChanged;
+                    entity.PropertyChanged += bo.EntityChanged;
                 }                
             }            
 
@@ -266,7 +266,7 @@ namespace DataAccess.Repository
         private void salvaCotacoes(MapaDeCotacoesBO mapa)
         {
             var cotacoes = Db.GetTable<Entity.CotacaoEntity>();
-            var entities = (from c in cotacoes.Cast<Entity.CotacaoEntity>()
+            var entities = (from c in cotacoes
                             where c.IdMapa == mapa.Id
                             select c).ToDictionary(c => c.Id);
 
@@ -278,7 +278,7 @@ namespace DataAccess.Repository
                     bo.Id = IdProvider.NextId<Entity.CotacaoEntity>();
                     var entity = new Entity.CotacaoEntity();
                     adapta(bo, entity);
-                    entity.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(bo.EntityChanged);
+                    entity.PropertyChanged += bo.EntityChanged;
                     cotacoes.InsertOnSubmit(entity);
                     
                 }
@@ -290,8 +290,8 @@ namespace DataAccess.Repository
                     var entity = entities[bo.Id];
                     entities.Remove(bo.Id);
                     adapta(bo, entity);
-                    entity.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(bo.EntityChanged);
-                    entity.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(bo.EntityChanged);                   
+                    entity.PropertyChanged -= bo.EntityChanged;
+                    entity.PropertyChanged += bo.EntityChanged;                   
                 }
             }
 
@@ -311,7 +311,7 @@ namespace DataAccess.Repository
             // ToList snapshots the Ids after salvaCotacoes has replaced the 0s with generated
             // ones. The Contains call then becomes a SQL IN list.
             var idsCotacoes = mapa.Cotacoes.Select(c => c.Id).ToList();
-            var entities = (from p in precos.Cast<Entity.PrecoDeCotacaoEntity>()
+            var entities = (from p in precos
                             where idsCotacoes.Contains(p.IdCotacao)
                             select p).ToDictionary(p => new KeyCotacoes(p.IdCotacao, p.IdFornecedor));
 
@@ -325,7 +325,7 @@ namespace DataAccess.Repository
                         bo.Id = IdProvider.NextId<Entity.PrecoDeCotacaoEntity>();
                         var entity = new Entity.PrecoDeCotacaoEntity();
                         adapta(bo, entity);                        
-                        entity.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(bo.EntityChanged);
+                        entity.PropertyChanged += bo.EntityChanged;
                         precos.InsertOnSubmit(entity);
                     }
                     else
@@ -336,8 +336,8 @@ namespace DataAccess.Repository
                         // or stale. adapta copies Id back, so the row's Id stays the same.
                         bo.Id = entity.Id;
                         adapta(bo, entity);
-                        entity.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(bo.EntityChanged);
-                        entity.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(bo.EntityChanged);
+                        entity.PropertyChanged -= bo.EntityChanged;
+                        entity.PropertyChanged += bo.EntityChanged;
                     }                    
                 }
                 

@@ -76,7 +76,7 @@ namespace DataAccess.Repository
         {
             Table<CaixaPackingEntity> tabelaCaixas = Db.GetTable<CaixaPackingEntity>();
             // Deletion is only queued here; the rows stay until the context is submitted.
-            var registros = tabelaCaixas.Cast<CaixaPackingEntity>().Where(c => idPallet == c.IdPalletDaProducao).ToList();
+            var registros = tabelaCaixas.Where(c => idPallet == c.IdPalletDaProducao).ToList();
             tabelaCaixas.DeleteAllOnSubmit(registros);
         }
 
