@@ -25,7 +25,7 @@ namespace DataAccess.Reader
             if (contrato == null)
             {
                 return null;
-            };
+            }
 
             contrato.Itens = new BindingList<ContratoDeServicosDTO.ItemDTO>(QueryItens.Where(i => i.IdContrato == idContrato).ToList());
 

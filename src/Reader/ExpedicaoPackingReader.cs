@@ -16,8 +16,7 @@ namespace DataAccess.Reader
                 return null;
 
             // Pallets come in id order; a shipment without pallets gets an empty list.
-            var pallets = QueryPallets.Where(p => p.IdExpedicao == idExpedicao).OrderBy(p => p.Id);
-            dto.Pallets = pallets.ToList();
+            dto.Pallets = QueryPallets.Where(p => p.IdExpedicao == idExpedicao).OrderBy(p => p.Id).ToList();
             if (dto.Pallets == null)
                 dto.Pallets = new List<ExpedicaoPackingDTO.PalletDTO>();
 

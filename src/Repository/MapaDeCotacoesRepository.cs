@@ -37,8 +37,7 @@ namespace DataAccess.Repository
         {
             get
             {                
-                var fornecedores = Db.GetTable<Entity.FornecedorDeMapaDeCotacaoEntity>();
-                return from fornecedor in fornecedores                       
+                return from fornecedor in Db.GetTable<Entity.FornecedorDeMapaDeCotacaoEntity>()
                        select new MapaDeCotacoesBO.FornecedorBO
                        {
                            Id = fornecedor.Id,
@@ -55,8 +54,7 @@ namespace DataAccess.Repository
         {
             get
             {
-                var cotacoes = Db.GetTable<Entity.CotacaoEntity>();
-                return from cotacao in cotacoes                       
+                return from cotacao in Db.GetTable<Entity.CotacaoEntity>()
                        select new MapaDeCotacoesBO.CotacaoBO
                        {
                            Discriminacao = cotacao.Discriminacao,
@@ -75,8 +73,7 @@ namespace DataAccess.Repository
         {
             get
             {
-                var precos = Db.GetTable<Entity.PrecoDeCotacaoEntity>();
-                return from preco in precos                       
+                return from preco in Db.GetTable<Entity.PrecoDeCotacaoEntity>()
                        select new MapaDeCotacoesBO.PrecoBO
                        {
                            Desconto = preco.Desconto,

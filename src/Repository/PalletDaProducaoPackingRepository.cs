@@ -57,8 +57,7 @@ namespace DataAccess.Repository
             // per box.
             for (int i = 0; i < numeroDeIds; i++)
             {
-                var id = IdProvider.NextId<CaixaPackingEntity>();
-                ids.Add(id);
+                ids.Add(IdProvider.NextId<CaixaPackingEntity>());
             }
 
             return ids;
